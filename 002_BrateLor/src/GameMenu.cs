@@ -178,6 +178,7 @@ public class GameMenu : MonoBehaviour
         _pausePanel.gameObject.SetActive(false);
         _succesPanel.gameObject.SetActive(true);
         _failPanel.gameObject.SetActive(false);
+        Module.isAdShowWin();
     }
     public void FailPanel()
     {
@@ -203,6 +204,7 @@ public class GameMenu : MonoBehaviour
         _pausePanel.gameObject.SetActive(false);
         _succesPanel.gameObject.SetActive(false);
         _failPanel.gameObject.SetActive(true);
+        Module.isAdShowFailed();
 
 
 

@@ -216,6 +216,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
         else if (String.Equals(args.purchasedProduct.definition.id, removeads, StringComparison.Ordinal))
         {
             PlayerPrefs.SetInt("Reklam", 1);
+            Module.isRemoveAds();
         }
         else if (String.Equals(args.purchasedProduct.definition.id, heart1, StringComparison.Ordinal))
         {

@@ -106,10 +106,7 @@ public class ResetLevel : MonoBehaviour
 
         Debug.Log("Saved " + _levelObjects.Count);
     }
-    /// <summary>
-    /// This menu label is also used by Properties.
-    /// </summary>
-    [ContextMenu("Properties")]
+    [ContextMenu("AllProperties")]
     void AllProperties()
     {
         foreach (GameObject _target in _targets)

@@ -88,9 +88,8 @@ public class Trash_sound : MonoBehaviour
             diamond_tex.text = (temp_money+ diamond).ToString();
             yield return new WaitForSeconds(0.1f);
         }
-        // The count shows diamond + 5 during the loop but ends at diamond + counter, which is 3
-        // here.
-        diamond_tex.text = (counter + diamond).ToString();
+        // The count ends at diamond + 5, the reward GameMenu.Succes stores.
+        diamond_tex.text = (temp_money + diamond).ToString();
     }
     IEnumerator counter_Money(int counter)
     {

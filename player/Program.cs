@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -83,12 +82,10 @@ public static class Program
 
     static string Path(Transform t) => t.parent ? Path(t.parent) + "/" + t.name : t.name;
 
-    static IEnumerable<Transform> Everything(Transform t) => new[] { t }.Concat(t.Cast<Transform>().SelectMany(Everything));
-
     /// <summary>By name or by the end of its path (A/B), inactive objects too; an active one is preferred.</summary>
     public static GameObject Find(string path)
     {
-        var found = Engine.Roots.SelectMany(Everything)
+        var found = Engine.All().Select(g => g.transform)
             .Where(t => Path(t) == path || Path(t).EndsWith("/" + path))
             .OrderBy(t => !t.gameObject.activeInHierarchy).FirstOrDefault();
         if (!found) throw new ArgumentException("there is no object " + path);

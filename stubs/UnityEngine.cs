@@ -282,7 +282,8 @@ namespace UnityEngine
                     foreach (var d in Tree(c.gameObject, activeOnly)) yield return d;
         }
 
-        internal static IEnumerable<GameObject> All() => Roots.SelectMany(t => Tree(t.gameObject, false));
+        /// <summary>Every object, inactive ones too, in hierarchy order.</summary>
+        public static IEnumerable<GameObject> All() => Roots.SelectMany(t => Tree(t.gameObject, false));
 
         /// <summary>Builds objects without waking them, then wakes the active ones as a scene load does.</summary>
         internal static void Load(Action build)

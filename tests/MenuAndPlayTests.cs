@@ -199,6 +199,7 @@ public class PlayTests : SceneTest
         Assert.False(Active("FailPanel"));
         Run("send GameMenu Resume", "frames 150");
         Assert.Equal(0, Pref("level"));
+        Assert.Equal("1", Label("LevelLabel"));
         Assert.Equal(3, Ball._currentLife);
     }
 
@@ -232,6 +233,7 @@ public class PlayTests : SceneTest
         Play();
         Run("send GameMenu NextLevelButton", "frames 150");
         Assert.Equal(1, Pref("level"));
+        Assert.Equal("2", Label("LevelLabel"));
         Assert.Equal(new Vector3(-5, 1), Ball.transform.position);
         Miss();
         Run("send GameMenu AgainLevelButton");

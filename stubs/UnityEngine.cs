@@ -229,7 +229,9 @@ namespace UnityEngine
 
         /// <summary>Keeps running while the object is inactive, as Unity's invokes do.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.Start(this, Repeat(methodName, time, repeatRate), true);
+            Engine.Start(this, Repeat(methodName, time, repeatRate), true).invoke = methodName;
+
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 
         IEnumerator Repeat(string methodName, float time, float repeatRate)
         {
@@ -250,6 +252,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal float until;
         internal bool stopped, keep;
+        internal string invoke;
     }
 
     /// <summary>Waits on scaled time, so it stalls while Time.timeScale is 0.</summary>
@@ -379,6 +382,9 @@ namespace UnityEngine
             if (b.awoken && b.enabled) Send(b, "OnDisable");
             coroutines.ForEach(co => co.stopped |= co.owner == b && !co.keep);
         }
+
+        internal static void Cancel(MonoBehaviour owner, string invoke) =>
+            coroutines.ForEach(co => co.stopped |= co.owner == owner && co.invoke == invoke);
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, bool keep)
         {

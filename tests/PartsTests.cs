@@ -59,8 +59,8 @@ public class LibraryTests
         Assert.Equal(4, texture.width);
         Assert.Equal(1, texture.height);
         Assert.Equal(0, texture.GetPixel(0, 0).r);
-        Assert.Equal(64 / 255f, texture.GetPixel(1, 0).g, 4);
-        Assert.Equal(128 / 255f, texture.GetPixel(2, 0).b, 4);
+        Assert.Equal(85 / 255f, texture.GetPixel(1, 0).g, 4);
+        Assert.Equal(170 / 255f, texture.GetPixel(2, 0).b, 4);
         Assert.Equal(1, texture.GetPixel(3, 0).r);
     }
 
@@ -76,11 +76,11 @@ public class LibraryTests
     public void fromAnimationCurve_puts_the_curve_in_alpha_clamped_to_1()
     {
         Texture2D texture = null;
-        CreateLUT.fromAnimationCurve(3, new AnimationCurve(new Keyframe(0, 0, 2, 2), new Keyframe(1, 2, 2, 2)), ref texture);
+        CreateLUT.fromAnimationCurve(4, new AnimationCurve(new Keyframe(0, 0, 2, 2), new Keyframe(1, 2, 2, 2)), ref texture);
         Assert.Equal(0, texture.GetPixel(0, 0).a);
         Assert.Equal(170 / 255f, texture.GetPixel(1, 0).a, 4);
         Assert.Equal(0, texture.GetPixel(1, 0).r);
-        Assert.Equal(1, texture.GetPixel(2, 0).a);
+        Assert.Equal(1, texture.GetPixel(3, 0).a);
     }
 
     class Effect : IEBase

@@ -176,6 +176,9 @@ public class PiecesTests : SceneTest
         Assert.DoesNotContain(" > ", log.ToString());
         Run("menu ResetTool AllProperties");
         Assert.Contains(" > (2.00, 1.00, 0.00)", log.ToString());
+        Program.Find("Plank").transform.position = Vector3.zero;
+        Run("menu ResetTool SetProperties");
+        Assert.Equal(new Vector3(-2, 6), Pos("Plank"));
         Run("menu ResetTool SetTransform");
         Assert.Equal(Vector3.zero, Pos("ResetTarget"));
 

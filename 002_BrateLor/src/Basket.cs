@@ -53,6 +53,8 @@ public class Basket : MonoBehaviour
         // The coroutine runs on the basket, so hiding the ball does not stop it.
         other.gameObject.SetActive(false);
 
+        // Play switches the state on the animator's next update, so its length is read a frame later.
+        yield return null;
         yield return new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length);
 
         // GetComponent still finds Ball on the inactive object, so success is reported after the

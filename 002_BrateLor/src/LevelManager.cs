@@ -138,9 +138,9 @@ public class LevelManager : MonoBehaviour
         {
             Transform _transform = _object._transform;
             // Sorted by side (x sign) and height (around y = 5): low pieces keep their y, high
-            // pieces go to y = 15. A piece at exactly x < 0, y = 5 goes to the lower-left branch,
+            // pieces go to y = 15. A piece at exactly y = 5 goes to the lower branch of its side,
             // and z is always set to 0.
-            if (_transform.position.x >= 0 && _transform.position.y < 5f)
+            if (_transform.position.x >= 0 && _transform.position.y <= 5f)
             {
                 _transform.position = new Vector3(15, _transform.position.y, 0);
 

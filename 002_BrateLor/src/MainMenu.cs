@@ -40,7 +40,8 @@ public class MainMenu : MonoBehaviour
         _heart.text = PlayerPrefs.GetInt("heart").ToString();
 
         // Refreshes the currency labels every 4 seconds starting 4 seconds after enabling, so
-        // purchases made elsewhere appear. Each OnEnable starts another repeating invoke.
+        // purchases made elsewhere appear. Each OnEnable replaces the earlier repeating invoke.
+        CancelInvoke("para_kontrol");
         InvokeRepeating("para_kontrol", 4,4);
 
     }

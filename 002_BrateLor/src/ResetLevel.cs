@@ -14,10 +14,11 @@ public class ResetLevel : MonoBehaviour
     public GameObject[] _targets;
     Component[] _components;
     Dictionary<GameObject, Component[]> _levelObjects = new Dictionary<GameObject, Component[]>();
+    Dictionary<Component, Dictionary<PropertyInfo, object>> _savedValues = new Dictionary<Component, Dictionary<PropertyInfo, object>>();
 
     private void Awake()
     {
-        // Cached at Awake, so Components only works in play mode.
+        // Cached at Awake; before it (in edit mode) Components reads them itself.
         _components = transform.GetComponents(typeof(Component));
         Debug.Log("_components " + _components);
     }
@@ -25,7 +26,7 @@ public class ResetLevel : MonoBehaviour
     void Components()
     {
 
-        foreach (Component _component in _components)
+        foreach (Component _component in _components ?? transform.GetComponents(typeof(Component)))
         {
             Debug.Log("component " + _component);
         }
@@ -97,11 +98,17 @@ public class ResetLevel : MonoBehaviour
         {
             Component[] _components = _target.GetComponents(typeof(Component));
             Component[] _hold = new Component[_components.Length];
-            // Clone copies the array only; its entries are the same live components, so later
-            // changes on the targets show up in them.
+            // Clone copies the array only; its entries are the same live components, so their
+            // property values are saved apart for SetProperties.
             _hold = (Component[])_components.Clone();
-            // Saving twice throws on the duplicate key.
-            _levelObjects.Add(_target, _hold);
+            foreach (Component _component in _hold)
+            {
+                Dictionary<PropertyInfo, object> _values = _savedValues[_component] = new Dictionary<PropertyInfo, object>();
+                foreach (PropertyInfo _info in _component.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                    try { _values[_info] = _info.GetValue(_component, null); } catch (Exception) { }
+            }
+            // Saving again replaces the earlier save.
+            _levelObjects[_target] = _hold;
         }
 
         Debug.Log("Saved " + _levelObjects.Count);
@@ -118,7 +125,7 @@ public class ResetLevel : MonoBehaviour
                 PropertyInfo[] _properties = _type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
                 foreach (PropertyInfo _info in _properties)
                 {
-                    Debug.Log(" > " + _info.GetValue(component, null) +" - "+ _info.GetType() );
+                    Debug.Log(" > " + _info.GetValue(component, null) +" - "+ _info.PropertyType );
 
                 }
             }
@@ -143,9 +150,9 @@ public class ResetLevel : MonoBehaviour
                    
                     try
                     {
-                        // Since the saved components are the targets' own, this mostly writes each
-                        // value back onto itself. Failures are swallowed silently.
-                        _info.SetValue(_target.GetComponent(_type), _info.GetValue(_component, null), null);
+                        // Writes back the values saved by SaveProperties. Failures are swallowed
+                        // silently.
+                        _info.SetValue(_target.GetComponent(_type), _savedValues[_component][_info], null);
                         Debug.Log(">>> "+_target+" - "+_type+" - "+  _component + " " + _info.GetValue(_component, null));
 
                     }

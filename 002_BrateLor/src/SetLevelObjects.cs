@@ -67,7 +67,7 @@ public class SetLevelObjects : MonoBehaviour
             // Each object is moved off screen on its own side: x >= 0 goes to x = 15, x < 0 to x =
             // -15, and objects above y = 5 also jump to y = 15. Every placed object ends with z =
             // 0.
-            if (obj.position.x >= 0 && obj.position.y < 5)
+            if (obj.position.x >= 0 && obj.position.y <= 5)
             {
                 obj.position = new Vector3(15, obj.position.y, 0);
             }

@@ -7,10 +7,9 @@ public class obje_tetik : MonoBehaviour {
 	void OnEnable()
     {
         GetComponent<Rigidbody>().isKinematic = true;
-        // Resets _wait on the ball assigned in the Inspector before ball is replaced by the
-        // current default from Balls.
-        ball.GetComponent<Ball>()._wait = false;
+        // Watches the current default from Balls and resets its _wait.
         ball = GameObject.Find("Balls").transform.GetChild(PlayerPrefs.GetInt("Default_Ball")).gameObject;
+        ball.GetComponent<Ball>()._wait = false;
     }
 	
 	// Update is called once per frame

@@ -17,28 +17,28 @@ public class AndroidCustomAPI : MonoBehaviour{
 		// Throws on a null adtype, since Equals is called on it.
 		Debug.Log("AndroidCustomAPI.OnRewardCallback(), adtype is " + adtype);
 		// Matches are exact and case-sensitive, and every known type logs the same line.
-		bool result = adtype.Equals("x2"); if(result)
+		if(adtype.Equals("x2"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 		
-		result = adtype.Equals("Re"); if(result)
+		if(adtype.Equals("Re"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 		
-		result = adtype.Equals("UNLOCK"); if(result)
+		if(adtype.Equals("UNLOCK"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 
-		result = adtype.Equals("ONEMORE"); if(result)
+		if(adtype.Equals("ONEMORE"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 
-		result = adtype.Equals("KEEP"); if(result)
+		if(adtype.Equals("KEEP"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 
-		result = adtype.Equals("OPTIONS"); if(result)
+		if(adtype.Equals("OPTIONS"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 
-		result = adtype.Equals("SHOP"); if(result)
+		if(adtype.Equals("SHOP"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 
-		result = adtype.Equals("SKIP"); if(result)
+		if(adtype.Equals("SKIP"))
 			Debug.Log ("xxz, AndroidCustomAPI.OnRewardCallback(), rewardVideo");
 
 	}

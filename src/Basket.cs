@@ -48,7 +48,7 @@ public class Basket : MonoBehaviour
         }
     }
 
-    System.Collections.IEnumerator Play(Transform other)
+    IEnumerator Play(Transform other)
     {
         // The coroutine runs on the basket, so hiding the ball does not stop it.
         other.gameObject.SetActive(false);

@@ -250,7 +250,7 @@ public class GameMenu : MonoBehaviour
 
         Debug.Log("current "+_currentLife);
         // Shows the finished level number and the next one, separated by four spaces.
-        _levelSuccesText.text = string.Empty+ _activeLevel.ToString() +"    "+(_activeLevel+1).ToString() ;
+        _levelSuccesText.text = _activeLevel +"    "+(_activeLevel+1);
 
         para_kontrol();
     }
@@ -259,7 +259,7 @@ public class GameMenu : MonoBehaviour
     {
         transform.GetChild(0).GetComponent<touch_control>().enabled = true;
            
-      _levelFailText.text = string.Empty + (_activeLevel + 1).ToString() + "    " + _activeLevel.ToString();
+      _levelFailText.text = (_activeLevel + 1) + "    " + _activeLevel;
 
 
     }

@@ -78,13 +78,10 @@ internal class Module
 		if(Application.platform != RuntimePlatform.Android)
 			return false;
 		AndroidJNIHelper.debug = false;
-		AndroidJavaClass _pluginClass;
 		// The using block disposes the Java class reference even when the call returns or throws.
-		using(_pluginClass = new AndroidJavaClass("com.studio.shell.assist.SDKAssist"))
+		using(AndroidJavaClass _pluginClass = new AndroidJavaClass("com.studio.shell.assist.SDKAssist"))
 		{
-			object[] o = new object[1];
-	        o[0] = tag;
-	        return _pluginClass.CallStatic<bool>("isIncentivizedAvailable", o);
+	        return _pluginClass.CallStatic<bool>("isIncentivizedAvailable", tag);
 		}
 	}
 	

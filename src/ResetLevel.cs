@@ -97,10 +97,9 @@ public class ResetLevel : MonoBehaviour
         foreach (GameObject _target in _targets)
         {
             Component[] _components = _target.GetComponents(typeof(Component));
-            Component[] _hold = new Component[_components.Length];
             // Clone copies the array only; its entries are the same live components, so their
             // property values are saved apart for SetProperties.
-            _hold = (Component[])_components.Clone();
+            Component[] _hold = (Component[])_components.Clone();
             foreach (Component _component in _hold)
             {
                 Dictionary<PropertyInfo, object> _values = _savedValues[_component] = new Dictionary<PropertyInfo, object>();

@@ -26,7 +26,7 @@ namespace BrateLor.Scripting.Effects
                 // this pixel should go, so that we get
                 // the whole transition in the given number of steps.
 
-                float time = ((float)i / (float)(steps - 1));
+                float time = (float)i / (steps - 1);
 
                 Color color = gradient.Evaluate(time);
 
@@ -60,7 +60,7 @@ namespace BrateLor.Scripting.Effects
                 // this pixel should go, so that we get
                 // the whole transition in the given number of steps.
 
-                float time = ((float)i / (float)(steps - 1));
+                float time = (float)i / (steps - 1);
                 float value = curve.Evaluate(time);
 
                 texture.SetPixel(i, 0, new Color(0.0f, 0.0f, 0.0f, value));

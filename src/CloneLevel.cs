@@ -56,13 +56,13 @@ public class CloneLevel : MonoBehaviour
         {
 
             Type _type = _component.GetType();
-            Component _component1 = target.GetComponent(_type);
+            Component _targetComponent = target.GetComponent(_type);
 
-            if (!_component1)
+            if (!_targetComponent)
             {
                 // Adds the component when the target lacks it; target objects already have a
                 // Transform.
-                _component1 = target.AddComponent(_type);
+                _targetComponent = target.AddComponent(_type);
             }
 
 

@@ -79,17 +79,17 @@ public class Trash_sound : MonoBehaviour
         heart_tex.text = (PlayerPrefs.GetInt("heart") + 1).ToString();
          transform.GetChild(1).gameObject.SetActive(true);
         int diamond = PlayerPrefs.GetInt("diamond");
-        int temp_money = 0;
+        int temp_diamond = 0;
         for (int i = 0; i < 5; i++)
         {
 
-            temp_money += 1;
+            temp_diamond += 1;
 
-            diamond_tex.text = (temp_money+ diamond).ToString();
+            diamond_tex.text = (temp_diamond+ diamond).ToString();
             yield return new WaitForSeconds(0.1f);
         }
         // The count ends at diamond + 5, the reward GameMenu.Succes stores.
-        diamond_tex.text = (temp_money + diamond).ToString();
+        diamond_tex.text = (temp_diamond + diamond).ToString();
     }
     IEnumerator counter_Money(int counter)
     {
